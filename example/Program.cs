@@ -39,5 +39,52 @@ static class Program
 		var shop = Scenes.Shop();
 		Host.Run(1, Frame);
 		ShowShop(shop);
+
+		Job("S2-S4 strike, weapon and health upgrades, bought until FULL");
+		PlayerPrefs.SetInt("coins", 20000);
+		shop = Scenes.Shop();
+		Host.Run(1, Frame);
+		for (int i = 0; i < 5; i++) { shop.buypunch(); shop.buysleepdart(); shop.buyforearm(); }
+		shop.buykick();
+		shop.buyforehead();
+		shop.buyshockwave();
+		shop.buycalf();
+		shop.buyarmour();
+		ShowShop(shop);
+
+		Job("S5 suit colour, armour colour and belt");
+		PlayerPrefs.SetInt("completed", 4);
+		shop = Scenes.Shop();
+		Host.Run(1, Frame);
+		shop.gogreen();
+		shop.armourcolor3();
+		shop.togglebelt();
+		ShowShop(shop);
+		Console.WriteLine($"chest {shop.armourMaterials[0].GetColor("_Color")}, belt {PlayerPrefs.GetInt("belt", 1)}");
+
+		Job("S6 unlimited arrows in the shop, unlimited zeus in game, then again");
+		PlayerPrefs.SetInt("coins", 90000);
+		shop = Scenes.Shop();
+		Host.Run(1, Frame);
+		shop.buyunlimitedarrows();
+		shop.buyunlimitedarrows();
+		shop.ingame = true;
+		shop.buyunlimitedzeus();
+		ShowShop(shop);
+		Console.WriteLine($"coins saved {PlayerPrefs.GetInt("coins")}, StatesCS.zeuspowercharged {StatesCS.zeuspowercharged}");
+
+		Job("S7 too few coins: the in-app purchase is offered");
+		PlayerPrefs.SetInt("coins", 300);
+		shop = Scenes.Shop();
+		Host.Run(1, Frame);
+		shop.buykick();
+		ShowShop(shop);
+
+		Job("S8 Escape goes home");
+		Scenes.Shop();
+		Host.Run(1, Frame);
+		Input.keysDown.Add(KeyCode.Escape);
+		Host.Run(1, Frame);
+		Console.WriteLine($"StatesCS.ltl {StatesCS.ltl}, scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}, objects left {Host.objects.Count}");
 	}
 }

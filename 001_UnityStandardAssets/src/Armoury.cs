@@ -400,9 +400,9 @@ public class Armoury : MonoBehaviour {
 			if(cost<=xp){
 				// In game the purchase bills silently and arms the arrow state. In the shop it
 				// plays the sound, updates the coin text and hides the offer.
+				PlayerPrefs.SetInt("ubowandarrow",1);
 				if(ingame){bill_ingame(cost);StatesCS.arrowloaded=true;}
 				if(!ingame){bill(cost);refreshunlimited();}
-				PlayerPrefs.SetInt("ubowandarrow",1);
 				SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("unlimitedarrows", "purchased"+PlayerPrefs.GetInt("coin_purchased",0), ""+PlayerPrefs.GetInt("coins",0));
 
 			}
@@ -424,9 +424,9 @@ public class Armoury : MonoBehaviour {
 		if(PlayerPrefs.GetInt("uzeuspower",0)==0){
 			if(cost<=xp){
 				// Same split as the arrows purchase, using the "uzeuspower" flag.
+				PlayerPrefs.SetInt("uzeuspower",1);
 				if(ingame){bill_ingame(cost);StatesCS.zeuspowercharged=true;}
 				if(!ingame){bill(cost); refreshunlimited();}
-				PlayerPrefs.SetInt("uzeuspower",1);
 				SA.Common.Pattern.Singleton<AndroidGoogleAnalytics>.Instance.SendEvent("uzeuspower", "purchased"+PlayerPrefs.GetInt("coin_purchased",0), ""+PlayerPrefs.GetInt("coins",0));
 			}
 			else{
@@ -677,9 +677,9 @@ public class Armoury : MonoBehaviour {
 
 	void updatedamages(){
 		print ("updatedamages");
-		fistdamage = PlayerPrefs.GetInt("s1damage",1);
-		kickdamage = PlayerPrefs.GetInt("s2damage",1);
-		foreheaddamage = PlayerPrefs.GetInt("s3damage",1);
+		fistdamage = PlayerPrefs.GetInt("s1damage",0);
+		kickdamage = PlayerPrefs.GetInt("s2damage",0);
+		foreheaddamage = PlayerPrefs.GetInt("s3damage",0);
 		
 		dartdamage = PlayerPrefs.GetInt("s4damage",20);
 		wavedamage = PlayerPrefs.GetInt("s5damage",20);
