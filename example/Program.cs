@@ -26,6 +26,19 @@ static class Program
 		Console.WriteLine($"suit {s.suit.mainTexture?.name}, armour colour {Array.FindIndex(s.colorselections_armour, o => o.activeSelf) + 1}, offers: arrows {s.uarrows.activeSelf}, zeus {s.uzeus.activeSelf}");
 	}
 
+	static void Enter(Component target, Collider c) => target.gameObject.SendMessage("OnTriggerEnter", c);
+
+	static void Exit(Component target, Collider c) => target.gameObject.SendMessage("OnTriggerExit", c);
+
+	static void ShowEnemy(villain v)
+	{
+		var body = v.transform.GetChild(0).GetChild(0).GetComponent<Animation>();
+		var playing = new[] { "idle", "run", "rise", "hit", "attack0", "sup", "supattack", "die0" }.Where(body.IsPlaying);
+		var life = v.transform.Find("Life");
+		Console.WriteLine($"go {v.transform.Find("go").gameObject.activeSelf}, playing [{string.Join(" ", playing)}], life bar {life.gameObject.activeSelf} {life.Find("Life").localScale.y:F3} \"{life.Find("GoneLife").Find("life").GetComponent<TextMesh>().text}\", sup bar {v.transform.Find("Sup").gameObject.activeSelf} {v.transform.Find("Sup").Find("Life").localScale.y:F2}");
+		Console.WriteLine($"zeus meter {StatesCS.hitcount} \"{v.hitcount.text}\" button {v.hitbutton.activeSelf}, arrow meter {StatesCS.arrowhitcount} button {v.arrowbutton.activeSelf}");
+	}
+
 	static void Main()
 	{
 		Job("S1 the shop opens on saved coins and levels");
@@ -86,5 +99,83 @@ static class Program
 		Input.keysDown.Add(KeyCode.Escape);
 		Host.Run(1, Frame);
 		Console.WriteLine($"StatesCS.ltl {StatesCS.ltl}, scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}, objects left {Host.objects.Count}");
+	
+		Job("V1 the enemy chases, attacks, runs after the Player; a goon rises first");
+		var enemy = Scenes.Enemy();
+		var player = enemy.player.GetComponent<Collider>();
+		Host.Run(1, Frame);
+		Enter(enemy, player);
+		ShowEnemy(enemy);
+		Enter(enemy, player);
+		ShowEnemy(enemy);
+		Exit(enemy, player);
+		ShowEnemy(enemy);
+		Exit(enemy, player);
+		ShowEnemy(enemy);
+		Host.NewScene("game");
+		enemy = Scenes.Enemy();
+		enemy.goon = true;
+		Host.Run(1, Frame);
+		Enter(enemy, enemy.player.GetComponent<Collider>());
+		ShowEnemy(enemy);
+		Host.Run(5, Frame);
+		ShowEnemy(enemy);
+		Host.Run(10, Frame);
+		ShowEnemy(enemy);
+
+		Job("V2 hits: sword, supersword, fire, heroincutblade, zeus and arrows");
+		enemy = Scenes.Enemy();
+		player = enemy.player.GetComponent<Collider>();
+		Host.Run(1, Frame);
+		Enter(enemy, player);
+		Enter(enemy, player);
+		Enter(enemy, Scenes.Contact("sword", new Vector3(1, 0, 0)));
+		ShowEnemy(enemy);
+		Host.Run(8, Frame);
+		ShowEnemy(enemy);
+		Enter(enemy, Scenes.Contact("supersword", new Vector3(3, 0, 0)));
+		Enter(enemy, Scenes.Contact("supersword", new Vector3(-1, 0, 0)));
+		Enter(enemy, Scenes.Contact("fire", new Vector3(0, 0, 9)));
+		Enter(enemy, Scenes.Contact("heroincutblade", new Vector3(0, 0, 9)));
+		ShowEnemy(enemy);
+		var zeus = Scenes.Contact("zeuspower", new Vector3(0, 5, 0));
+		for (int i = 0; i < 3; i++) Enter(enemy, zeus);
+		for (int i = 0; i < 3; i++) Enter(enemy, Scenes.Arrow(new Vector3(0, 1, 2), 180));
+		ShowEnemy(enemy);
+		for (int i = 0; i < 4; i++) Enter(enemy, Scenes.Contact("sword", new Vector3(1, 0, 0)));
+		ShowEnemy(enemy);
+
+		Job("V3 an idle arrow deflector turns the arrow away");
+		enemy = Scenes.Enemy();
+		enemy.arrowdeflector = true;
+		Host.Run(1, Frame);
+		Collider arrow = null;
+		for (int i = 0; i < 3; i++) Enter(enemy, arrow = Scenes.Arrow(new Vector3(0, 1, 2), 180));
+		ShowEnemy(enemy);
+		Console.WriteLine($"arrow heading {arrow.transform.parent.rotation.eulerAngles.y:F0}, enemy facing {enemy.transform.rotation.eulerAngles.y:F0}, sparks {Host.objects.Count(o => o.name == "spark(Clone)" && o.activeSelf)}");
+
+		Job("V4 the special attack charges while fighting");
+		enemy = Scenes.Enemy();
+		enemy.sup = true;
+		Host.Run(1, Frame);
+		Enter(enemy, enemy.player.GetComponent<Collider>());
+		Enter(enemy, enemy.player.GetComponent<Collider>());
+		Host.Run(20, Frame);
+		ShowEnemy(enemy);
+		Host.Run(21, Frame);
+		ShowEnemy(enemy);
+		Host.Run(20, Frame);
+		ShowEnemy(enemy);
+
+		Job("V5 death");
+		enemy = Scenes.Enemy();
+		enemy.goon = enemy.roadblock = true;
+		Host.Run(1, Frame);
+		Enter(enemy, Scenes.Contact("heroincutblade", new Vector3(0, 0, 9)));
+		Enter(enemy, Scenes.Contact("heroincutblade", new Vector3(0, 0, 9)));
+		ShowEnemy(enemy);
+		Console.WriteLine($"spirit on {Host.objects.First(o => o.name == "spirit(Clone)").transform.parent.name}, colliders {enemy.GetComponent<CapsuleCollider>().enabled} {enemy.GetComponent<SphereCollider>().enabled}, road block {GameObject.Find("road block").GetComponent<Collider>().enabled}, goon collider {enemy.villaingoon.enabled}");
+		Host.Run(60, Frame);
+		Console.WriteLine($"enemy left: {GameObject.Find("villain") != null}");
 	}
 }

@@ -99,7 +99,7 @@ public static class Scenes
 	{
 		StatesCS.zeuspower = StatesCS.bowandarrow = true;
 		StatesCS.hitcount = StatesCS.arrowhitcount = 0;
-		var player = Make("Player");
+		var player = Add<BoxCollider>("Player").gameObject;
 		player.transform.position = new Vector3(3, 0, 4);
 		var root = Make("villain");
 		root.AddComponent<CapsuleCollider>();
@@ -108,7 +108,8 @@ public static class Scenes
 		var v = root.AddComponent<villain>();
 		var model = Make("model", root.transform);
 		Anim(model, "die1", "die2", "die3", "die4");
-		Anim(Make("orc", model.transform), "idle", "run", "hit", "rise", "sup", "supattack", "attack0", "die0");
+		var body = Anim(Make("orc", model.transform), "idle", "run", "hit", "rise", "sup", "supattack", "attack0", "die0");
+		body["idle"].wrapMode = body["run"].wrapMode = WrapMode.Loop;
 		Make("go", root.transform, false);
 		var life = Make("Life", root.transform, false);
 		Make("Life", life.transform);
@@ -118,7 +119,7 @@ public static class Scenes
 		Make("Life", Make("Sup", root.transform, false).transform);
 		Add<BoxCollider>("road block", root.transform);
 		v.player = player;
-		v.startlife = 10;
+		v.startlife = 1000;
 		v.supgap = 4;
 		v.attacktypescount = 1;
 		v.die_types = 1;

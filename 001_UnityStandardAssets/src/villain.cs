@@ -351,9 +351,8 @@ public class villain : MonoBehaviour
 					temptransform=c.transform.parent;
 					rand=Random.Range(-90,0);
 					
-					// The Quaternion's raw x, y and z components are passed to Euler here as if
-					// they were angles.
-					temptransform.rotation=Quaternion.Euler(temptransform.rotation.x,temptransform.rotation.y+rand-180,temptransform.rotation.z);				
+					// Turns the arrow back the way it came, 90 to 180 degrees about y.
+					temptransform.rotation=Quaternion.Euler(temptransform.rotation.eulerAngles.x,temptransform.rotation.eulerAngles.y+rand-180,temptransform.rotation.eulerAngles.z);				
 					
 					
 					tempgo=(GameObject)Instantiate(spark,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
