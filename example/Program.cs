@@ -39,6 +39,13 @@ static class Program
 		Console.WriteLine($"zeus meter {StatesCS.hitcount} \"{v.hitcount.text}\" button {v.hitbutton.activeSelf}, arrow meter {StatesCS.arrowhitcount} button {v.arrowbutton.activeSelf}");
 	}
 
+	static void ShowBoss(villainCommon b)
+	{
+		var bars = b.barSet.transform.GetChild(0).GetChild(0);
+		var playing = new[] { "idle", "hit", "weak" }.Where(b.childanim.IsPlaying);
+		Console.WriteLine($"life bar {bars.GetChild(0).GetChild(1).GetComponent<UnityEngine.UI.Image>().fillAmount:F2} \"{bars.GetChild(2).GetChild(0).GetComponent<UnityEngine.UI.Text>().text}\" remaining {bars.GetChild(1).GetComponent<UnityEngine.UI.Text>().text}, playing [{string.Join(" ", playing)}], zeus meter {StatesCS.hitcount}, arrow meter {StatesCS.arrowhitcount}, mid target {b.mid_target.activeSelf}, target {b.target.activeSelf}, boss shown {b.gameObject.activeSelf}");
+	}
+
 	static void Main()
 	{
 		Job("S1 the shop opens on saved coins and levels");
@@ -177,5 +184,37 @@ static class Program
 		Console.WriteLine($"spirit on {Host.objects.First(o => o.name == "spirit(Clone)").transform.parent.name}, colliders {enemy.GetComponent<CapsuleCollider>().enabled} {enemy.GetComponent<SphereCollider>().enabled}, road block {GameObject.Find("road block").GetComponent<Collider>().enabled}, goon collider {enemy.villaingoon.enabled}");
 		Host.Run(60, Frame);
 		Console.WriteLine($"enemy left: {GameObject.Find("villain") != null}");
+	
+		Job("B1 a weak boss takes every hit kind");
+		var boss = Scenes.Boss();
+		Host.Run(1, Frame);
+		foreach (var hit in new[] { "sword", "supersword", "fire", "heroincutblade", "zeuspower" })
+		{
+			Enter(boss, Scenes.Contact(hit, new Vector3(0, 0, 1)));
+			ShowBoss(boss);
+		}
+		Enter(boss, Scenes.Arrow(new Vector3(0, 1, 1), 180));
+		Host.Run(6, Frame);
+		ShowBoss(boss);
+		Console.WriteLine($"arrows left {Host.objects.Count(o => o.name == "arrow shaft")}");
+
+		Job("B2 a shielded boss that is not weak");
+		boss = Scenes.Boss(weak: false);
+		Host.Run(1, Frame);
+		Enter(boss, Scenes.Contact("sword", new Vector3(0, 0, 1)));
+		ShowBoss(boss);
+
+		Job("B3 and B4 the mid-point, then the end");
+		boss = Scenes.Boss();
+		boss.show_mid_point = true;
+		Host.Run(1, Frame);
+		var blade = Scenes.Contact("heroincutblade", new Vector3(0, 0, 9));
+		Enter(boss, blade);
+		ShowBoss(boss);
+		Enter(boss, Scenes.Contact("sword", new Vector3(0, 0, 1)));
+		ShowBoss(boss);
+		Enter(boss, Scenes.Contact("fire", new Vector3(0, 0, 9)));
+		Enter(boss, Scenes.Contact("fire", new Vector3(0, 0, 9)));
+		ShowBoss(boss);
 	}
 }

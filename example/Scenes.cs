@@ -161,7 +161,7 @@ public static class Scenes
 		Anim(gone, "goneherolife");
 		Add<Text>("gone life text", gone.transform);
 		b.childanim = Anim(Make("body", b.transform), "idle", "hit", "weak");
-		b.startlife = 100;
+		b.startlife = 1000;
 		b.mid_life_percent = 50;
 		b.end_life_percent = 10;
 		b.mid_target = Make("mid target", null, false);

@@ -273,8 +273,7 @@ public class villainCommon : MonoBehaviour {
 	{
 		life=life-damage;
 
-		// Speed is reset in case another setting left the hit animation altered.
-		childanim["hit"].speed = 1f;
+		childanim["hit"].speed = hit_anim_speed;
 		childanim.Play("hit");
 		print ("hit bossweak=" + StatesCS.boss_weak);
 		if (!StatesCS.boss_weak) {
@@ -308,6 +307,7 @@ public class villainCommon : MonoBehaviour {
 
 	void die()
 	{
+		dead = true;
 	}
 
 	void drainlifedistant(int damage)
