@@ -216,5 +216,74 @@ static class Program
 		Enter(boss, Scenes.Contact("fire", new Vector3(0, 0, 9)));
 		Enter(boss, Scenes.Contact("fire", new Vector3(0, 0, 9)));
 		ShowBoss(boss);
+	
+		Job("E1 zeus power darkens the scene for its spell, then restores the light");
+		RenderSettings.ambientLight = new Color(0.4f, 0.4f, 0.4f);
+		StatesCS.zeusattacking = true;
+		Scenes.Add<zeuspower>("zeus").spellDuration = 1;
+		Host.Run(1, Frame);
+		Console.WriteLine($"ambient {RenderSettings.ambientLight}");
+		Host.Run(10, Frame);
+		Console.WriteLine($"ambient {RenderSettings.ambientLight}, zeusattacking {StatesCS.zeusattacking}, effect left {GameObject.Find("zeus") != null}");
+		var villainZeus = Scenes.Add<villainzeuspower>("villain zeus");
+		villainZeus.spellDuration = 1;
+		villainZeus.colorsetbyme = true;
+		villainZeus.c = new Color(1, 0.9f, 0.8f);
+		villainZeus.colorToSet = new Color(0.1f, 0, 0.2f);
+		Host.Run(1, Frame);
+		Console.WriteLine($"ambient {RenderSettings.ambientLight}");
+		Host.Run(10, Frame);
+		Console.WriteLine($"ambient {RenderSettings.ambientLight}, effect left {GameObject.Find("villain zeus") != null}");
+
+		Job("E2 a bullet flies forward, then is gone");
+		var bullet = Scenes.Add<Bullet>("bullet");
+		bullet.transform.rotation = Quaternion.Euler(0, 90, 0);
+		Host.Run(10, Frame);
+		Console.WriteLine($"bullet at {bullet.transform.position}");
+		Host.Run(11, Frame);
+		Console.WriteLine($"bullet left {GameObject.Find("bullet") != null}");
+
+		Job("E3 a zone shows its light while the Player is inside");
+		var zone = Scenes.PlayerZone();
+		var light = zone.transform.GetChild(0).gameObject;
+		Enter(zone, Scenes.Contact("Player", Vector3.zero));
+		Console.WriteLine($"light {light.activeSelf}");
+		Exit(zone, Scenes.Contact("Player", Vector3.zero));
+		Console.WriteLine($"light {light.activeSelf}");
+
+		Job("E4 the exit button loads the start menu");
+		Scenes.Add<ExitButton>("exit");
+		EasyButton.Release("exit");
+		Host.Run(1, Frame);
+		Console.WriteLine($"scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}");
+
+		Job("E5 on a Windows player the keys drive the joystick");
+		Application.platform = RuntimePlatform.WindowsPlayer;
+		Input.axes["Horizontal"] = 1;
+		Input.axes["Vertical"] = -0.5f;
+		var control = Scenes.Joystick();
+		Host.Run(1, Frame);
+		Console.WriteLine($"joystick visible {control.Joystick.visible}, axis {control.Joystick.JoystickAxis}");
+		Application.platform = RuntimePlatform.Android;
+
+		Job("E6 a touch on a monster replaces it with a new one on the top edge");
+		Scenes.Monsters();
+		Host.Run(1, Frame);
+		EasyTouch.Touch(GameObject.Find("rock"));
+		EasyTouch.Touch(null);
+		Host.Run(1, Frame);
+		Console.WriteLine($"rock left {GameObject.Find("rock") != null}, enemies {string.Join(" ", Host.objects.Where(o => o.name == "enemy(Clone)").Select(o => o.transform.position))}");
+
+		Job("E7 the frame rate counter");
+		var counter = Scenes.Counter();
+		Host.Run(40, 1 / 60f);
+		Console.WriteLine($"fps {counter.o.text}");
+
+		Job("E8 the pointer opens and closes a door");
+		var door = Scenes.Door();
+		door.gameObject.SendMessage("OnMouseEnter");
+		Console.WriteLine($"open {door.GetComponent<Animation>().IsPlaying("open")}");
+		Host.Run(18, Frame);
+		Console.WriteLine($"close {door.GetComponent<Animation>().IsPlaying("close")}");
 	}
 }
