@@ -181,7 +181,6 @@ namespace UnityEngine
 			p?.children.Add(this);
 		}
 
-		public int childCount => children.Count;
 		public Transform GetChild(int index) => children[index];
 		public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 		public Vector3 InverseTransformPoint(Vector3 p) => Quaternion.Inverse(rotation) * (p - world);
@@ -233,7 +232,7 @@ namespace UnityEngine
 			log.Clear();
 			Input.keysDown.Clear();
 			time = frame = 0;
-			Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0;
+			Time.realtimeSinceStartup = Time.deltaTime = 0;
 			scene = name;
 			Random.InitState(1);
 		}
@@ -246,7 +245,7 @@ namespace UnityEngine
 				frame++;
 				time += seconds;
 				Time.deltaTime = seconds;
-				Time.time = Time.realtimeSinceStartup = (float)time;
+				Time.realtimeSinceStartup = (float)time;
 				var scripts = objects.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
 				foreach (var s in scripts.Where(s => !s.started && Live(s)).ToList())
 				{

@@ -122,10 +122,10 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		public static float deltaTime, time, realtimeSinceStartup;
+		public static float deltaTime, realtimeSinceStartup;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27 }
+	public enum KeyCode { Escape = 27 }
 
 	public static class Input
 	{
