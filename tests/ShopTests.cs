@@ -143,16 +143,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S8_HomeShowsAdAndLoadsLoading()
-	{
-		Open().home();
-		Host.Run(1, Frame);
-		Assert.True(Logged("ad shown"));
-		Assert.Equal((-1, "loading", 0), (StatesCS.ltl, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name, Host.objects.Count));
-	}
-
-	[Fact]
-	public void S8_EscapeGoesHomeOnlyFromTheShop()
+	public void S8_EscapeGoesHomeWithAnAdOnlyFromTheShop()
 	{
 		Open(ingame: true);
 		Input.keysDown.Add(KeyCode.Escape);
@@ -162,6 +153,7 @@ public class ShopTests : SceneTest
 		Open();
 		Input.keysDown.Add(KeyCode.Escape);
 		Host.Run(1, Frame);
-		Assert.Equal((-1, "loading"), (StatesCS.ltl, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name));
+		Assert.True(Logged("ad shown"));
+		Assert.Equal((-1, "loading", 0), (StatesCS.ltl, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name, Host.objects.Count));
 	}
 }
