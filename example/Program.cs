@@ -49,13 +49,7 @@ static class Program
 	static void Main()
 	{
 		Job("S1 the shop opens on saved coins and levels");
-		PlayerPrefs.SetInt("coins", 5200);
-		PlayerPrefs.SetInt("s1damage", 2);
-		PlayerPrefs.SetInt("s2damage", 4);
-		PlayerPrefs.SetInt("s4damage", 30);
-		PlayerPrefs.SetInt("forearm", 1);
-		PlayerPrefs.SetInt("life", 105);
-		PlayerPrefs.SetInt("ubowandarrow", 1);
+		Scenes.SavedGame();
 		var shop = Scenes.Shop();
 		Host.Run(1, Frame);
 		ShowShop(shop);

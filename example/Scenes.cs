@@ -54,6 +54,18 @@ public static class Scenes
 		return b;
 	}
 
+	/// <summary>What earlier play leaves saved: coins, some upgrade levels, life and one unlimited offer.</summary>
+	public static void SavedGame()
+	{
+		PlayerPrefs.SetInt("coins", 5200);
+		PlayerPrefs.SetInt("s1damage", 2);
+		PlayerPrefs.SetInt("s2damage", 4);
+		PlayerPrefs.SetInt("s4damage", 30);
+		PlayerPrefs.SetInt("forearm", 1);
+		PlayerPrefs.SetInt("life", 105);
+		PlayerPrefs.SetInt("ubowandarrow", 1);
+	}
+
 	/// <summary>The upgrade screen: Armoury with its texts, bars, colour markers, materials and offers.</summary>
 	public static Armoury Shop(bool ingame = false)
 	{

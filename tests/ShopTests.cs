@@ -16,13 +16,7 @@ public class ShopTests : SceneTest
 	[Fact]
 	public void S1_OpenShowsSavedCoinsLevelsAndOffers()
 	{
-		PlayerPrefs.SetInt("coins", 5200);
-		PlayerPrefs.SetInt("s1damage", 2);
-		PlayerPrefs.SetInt("s2damage", 4);
-		PlayerPrefs.SetInt("s4damage", 30);
-		PlayerPrefs.SetInt("forearm", 1);
-		PlayerPrefs.SetInt("life", 105);
-		PlayerPrefs.SetInt("ubowandarrow", 1);
+		Scenes.SavedGame();
 		var s = Open();
 		Assert.Equal("5200", s.xptext.text);
 		Assert.Equal(new[] { "1500", "FULL", "500" }, new[] { s.costpunch.text, s.costkick.text, s.costforehead.text });
