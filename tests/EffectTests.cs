@@ -91,7 +91,9 @@ public class EffectTests : SceneTest
 	[Fact]
 	public void E6_TouchOnAnObjectReplacesItWithAnEnemyOnTheTopEdge()
 	{
-		Scenes.Monsters();
+		var spawner = Scenes.Monsters().gameObject;
+		spawner.SetActive(false);
+		spawner.SetActive(true);
 		Host.Run(1, Frame);
 		EasyTouch.Touch(null);
 		EasyTouch.Touch(GameObject.Find("rock"));
@@ -101,6 +103,10 @@ public class EffectTests : SceneTest
 		Assert.Equal(0.346f, enemy.y, 3);
 		Assert.Equal(0.6f, enemy.z, 3);
 		Assert.InRange(enemy.x, -0.58f, 0.58f);
+		Object.Destroy(spawner);
+		Host.Run(1, Frame);
+		EasyTouch.Touch(Scenes.Make("rock"));
+		Assert.Single(Host.objects, o => o.name == "enemy(Clone)");
 	}
 
 	[Fact]

@@ -117,7 +117,7 @@ public class EnemyTests : SceneTest
 		Assert.Equal((1, "+1", 0.1f, 0.1f), (StatesCS.hitcount, v.hitcount.text, v.hitbar.fillAmount, v.arrowhitbar.fillAmount));
 		StatesCS.hitcount = StatesCS.arrowhitcount = 10;
 		Enter(Hit("supersword", 0, 0));
-		Assert.True(v.hitbutton.activeSelf && StatesCS.zeuspowercharged);
+		Assert.True(v.hitbutton.activeSelf && v.hitbutton.transform.Find("icon").gameObject.activeSelf && StatesCS.zeuspowercharged);
 		Assert.True(v.arrowbutton.activeSelf && v.arrowbutton.transform.Find("icon").gameObject.activeSelf && StatesCS.arrowcharged);
 	}
 
@@ -167,10 +167,12 @@ public class EnemyTests : SceneTest
 		Assert.True(body.IsPlaying("attack0"));
 	}
 
-	[Fact]
-	public void V5_DeathAtZeroLife()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void V5_DeathAtZeroLife(bool withBlock)
 	{
-		Build(fighting: false, e => e.goon = e.roadblock = true);
+		Build(fighting: false, e => { e.goon = e.roadblock = true; if (!withBlock) e.transform.GetChild(4).parent = null; });
 		Enter(Hit("heroincutblade"));
 		Enter(Hit("heroincutblade"));
 		Assert.Equal((0f, "-500"), (LifeBar, GoneLife));
@@ -178,7 +180,7 @@ public class EnemyTests : SceneTest
 		Assert.True(body.IsPlaying("die0"));
 		Assert.True(!Active("Life") && !Active("go"));
 		Assert.False(v.GetComponent<CapsuleCollider>().enabled || v.GetComponent<SphereCollider>().enabled);
-		Assert.False(GameObject.Find("road block").GetComponent<Collider>().enabled);
+		Assert.Equal(withBlock, !GameObject.Find("road block").GetComponent<Collider>().enabled);
 		Assert.True(v.villaingoon.enabled);
 		Host.Run(59, Frame);
 		Assert.NotNull(GameObject.Find("villain"));

@@ -7,6 +7,10 @@ public class Monster : MonoBehaviour {
 		EasyTouch.On_TouchStart += On_TouchStart;
 	}
 
+	void OnDisable(){
+		EasyTouch.On_TouchStart -= On_TouchStart;
+	}
+
 	void On_TouchStart(Gesture gesture){
 		// Any picked object is destroyed and replaced by one new enemy.
 		if(gesture.pickObject != null){

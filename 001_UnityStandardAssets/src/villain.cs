@@ -244,7 +244,7 @@ public class villain : MonoBehaviour
 		getsuperdamages();		
 		getnormaldamage();
 		a = gameObject.GetComponent<AudioSource> ();
-		if(StatesCS.zeuspower && zeusicon != null)
+		if(StatesCS.zeuspower)
 		{
 			zeusicon = hitbutton.transform.Find("icon").gameObject;
 		}
@@ -803,10 +803,10 @@ public class villain : MonoBehaviour
 	
 	void killob()
 	{
-		if(roadblock)
-		{
 		// roadblock can be true while block is null, when the fifth child could not be read in
 		// Start.
+		if(roadblock && block!=null)
+		{
 		block.enabled=false;
 		}
 		else

@@ -88,6 +88,8 @@ public class villainCommon : MonoBehaviour {
 				zeusicon = hitbutton.transform.Find ("icon").gameObject;
 
 			}
+		}catch{}
+		try{
 		if(StatesCS.bowandarrow){
 
 				arrowicon = arrowbutton.transform.Find ("icon").gameObject;
