@@ -201,8 +201,7 @@ public class Armoury : MonoBehaviour {
 		// armourcolor indexes both colorselections_armour and armourColours and defaults to 1.
 		colorselections_armour[color].SetActive(true);
 
-		int i = 0;
-		for (i=0;i<armourMaterials.Length;i++){
+		for (int i=0;i<armourMaterials.Length;i++){
 			// This changes shared material assets, so every renderer using them changes colour.
 			armourMaterials[i].SetColor("_Color",armourColours[color]);
 		}

@@ -32,13 +32,13 @@ public class FramerateCounter : MonoBehaviour {
 		} else {
 			// Frames over elapsed time: 31 frames in 0.51 s gives about 60.8. This frame itself is
 			// not counted.
-			m_lastFramerate = ((m_frameCounter / m_timeCounter));
+			m_lastFramerate = m_frameCounter / m_timeCounter;
 			m_frameCounter = 0;
 			m_timeCounter = 0.0f;
 		}
 		
 		
-		o.text = string.Empty +  m_lastFramerate;
+		o.text = "" + m_lastFramerate;
 		
 
 }

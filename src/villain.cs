@@ -355,7 +355,7 @@ public class villain : MonoBehaviour
 					temptransform.rotation=Quaternion.Euler(temptransform.rotation.eulerAngles.x,temptransform.rotation.eulerAngles.y+rand-180,temptransform.rotation.eulerAngles.z);				
 					
 					
-					tempgo=(GameObject)Instantiate(spark,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
+					tempgo=Instantiate(spark,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
 					tempgo.gameObject.SetActive(true);				
 					
 					
@@ -438,7 +438,7 @@ public class villain : MonoBehaviour
 		if(StatesCS.hitcount<StatesCS.zeuspower_hits_needed && StatesCS.zeuspower)
 		{
 			StatesCS.hitcount++;
-			hitbar.fillAmount=(float)StatesCS.hitcount/(float)StatesCS.zeuspower_hits_needed;
+			hitbar.fillAmount=(float)StatesCS.hitcount/StatesCS.zeuspower_hits_needed;
 			
 			hitcount.text="+"+StatesCS.hitcount;
 		}
@@ -455,7 +455,7 @@ public class villain : MonoBehaviour
 			if(StatesCS.hitcount<StatesCS.zeuspower_hits_needed )
 			{
 				StatesCS.hitcount++;
-				hitbar.fillAmount=(float)StatesCS.hitcount/(float)StatesCS.zeuspower_hits_needed;
+				hitbar.fillAmount=(float)StatesCS.hitcount/StatesCS.zeuspower_hits_needed;
 			
 				hitcount.text="+"+StatesCS.hitcount;
 			}	
@@ -491,7 +491,7 @@ public class villain : MonoBehaviour
 		{
 			StatesCS.hitcount++;
 			StatesCS.hitcount++;
-			hitbar.fillAmount=(float)StatesCS.hitcount/(float)StatesCS.zeuspower_hits_needed;
+			hitbar.fillAmount=(float)StatesCS.hitcount/StatesCS.zeuspower_hits_needed;
 			
 			hitcount.text="+"+StatesCS.hitcount;
 		}
@@ -509,7 +509,7 @@ public class villain : MonoBehaviour
 			{
 				StatesCS.hitcount++;
 				StatesCS.hitcount++;
-				hitbar.fillAmount=(float)StatesCS.hitcount/(float)StatesCS.zeuspower_hits_needed;
+				hitbar.fillAmount=(float)StatesCS.hitcount/StatesCS.zeuspower_hits_needed;
 			
 				hitcount.text="+"+StatesCS.hitcount;
 			}	
@@ -762,7 +762,7 @@ public class villain : MonoBehaviour
 	
 	void updatelifebar()
 	{
-		fraction = (float)life / (float)startlife;
+		fraction = (float)life / startlife;
 		lifebar.localScale = new Vector3 (1, fraction, 1);
 		
 		gonelife.text="-"+damage;
@@ -781,7 +781,7 @@ public class villain : MonoBehaviour
 		speed = Random.Range (9, 20) * 0.1f;		
 		print (speed + " speed");
 		
-		myprefab = Instantiate(spirit, child.transform.position, Quaternion.identity) as GameObject;
+		myprefab = Instantiate(spirit, child.transform.position, Quaternion.identity);
 		myprefab.transform.parent = child.transform;
 		
 		

@@ -174,7 +174,7 @@ public class villainCommon : MonoBehaviour {
 	void shielded(){
 		print ("shielded");
 		// The spark appears one unit above the villain's pivot.
-		tempgo=Instantiate(spark,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity) as GameObject;
+		tempgo=Instantiate(spark,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
 		tempgo.gameObject.SetActive (true);
 		a.PlayOneShot (sshielded[Random.Range(0,sshielded.Length)]);
 
@@ -231,7 +231,7 @@ public class villainCommon : MonoBehaviour {
 	void unifiedhit(int damage)
 	{
 		hit ();
-		a.PlayOneShot (sflesh[UnityEngine.Random.Range(0,sflesh.Length)]);
+		a.PlayOneShot (sflesh[Random.Range(0,sflesh.Length)]);
 		drainlife (damage);
 		print ("drainlife");
 
@@ -327,7 +327,7 @@ public class villainCommon : MonoBehaviour {
 
 	void updatelifebar()
 	{
-		fraction = (float)life / (float)startlife;
+		fraction = (float)life / startlife;
 		lifebar.fillAmount = fraction;
 		// Shows the last damage stored in the field, which the caller must set before draining.
 		gonelife.text = "-" + damage;
@@ -423,7 +423,7 @@ public class villainCommon : MonoBehaviour {
 	{
 		print ("unifiedhit_single");
 		hit_single ();
-		a.PlayOneShot (sflesh[UnityEngine.Random.Range(0,sflesh.Length)]);
+		a.PlayOneShot (sflesh[Random.Range(0,sflesh.Length)]);
 		drainlife (damage);
 	}
 

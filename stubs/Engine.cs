@@ -17,14 +17,15 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Host.destroying.Add((GameObject)obj);
 
 		/// <summary>A live copy of the GameObject, its components and children, placed at position.</summary>
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var copy = Copy((GameObject)original, null);
+			var source = original as GameObject;
+			var copy = Copy(source, null);
 			copy.name += "(Clone)";
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			copy.SetActive(((GameObject)original).activeSelf);
-			return copy;
+			copy.SetActive(source.activeSelf);
+			return copy as T;
 		}
 
 		static GameObject Copy(GameObject original, Transform parent)
