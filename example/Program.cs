@@ -48,13 +48,13 @@ static class Program
 
 	static void Main()
 	{
-		Job("S1 the shop opens on saved coins and levels");
+		Job("the shop opens on saved coins and levels");
 		Scenes.SavedGame();
 		var shop = Scenes.Shop();
 		Host.Run(1, Frame);
 		ShowShop(shop);
 
-		Job("S2-S4 strike, weapon and health upgrades, bought until FULL");
+		Job("strike, weapon and health upgrades, bought until FULL");
 		PlayerPrefs.SetInt("coins", 20000);
 		shop = Scenes.Shop();
 		Host.Run(1, Frame);
@@ -66,7 +66,7 @@ static class Program
 		shop.buyarmour();
 		ShowShop(shop);
 
-		Job("S5 suit colour, armour colour and belt");
+		Job("suit colour, armour colour and belt");
 		PlayerPrefs.SetInt("completed", 4);
 		shop = Scenes.Shop();
 		Host.Run(1, Frame);
@@ -76,7 +76,7 @@ static class Program
 		ShowShop(shop);
 		Console.WriteLine($"chest {shop.armourMaterials[0].GetColor("_Color")}, belt {PlayerPrefs.GetInt("belt", 1)}");
 
-		Job("S6 unlimited arrows in the shop, unlimited zeus in game, then again");
+		Job("unlimited arrows in the shop, unlimited zeus in game, then again");
 		PlayerPrefs.SetInt("coins", 90000);
 		shop = Scenes.Shop();
 		Host.Run(1, Frame);
@@ -87,21 +87,21 @@ static class Program
 		ShowShop(shop);
 		Console.WriteLine($"coins saved {PlayerPrefs.GetInt("coins")}, StatesCS.zeuspowercharged {StatesCS.zeuspowercharged}");
 
-		Job("S7 too few coins: the in-app purchase is offered");
+		Job("too few coins: the in-app purchase is offered");
 		PlayerPrefs.SetInt("coins", 300);
 		shop = Scenes.Shop();
 		Host.Run(1, Frame);
 		shop.buykick();
 		ShowShop(shop);
 
-		Job("S8 Escape goes home");
+		Job("Escape goes home");
 		Scenes.Shop();
 		Host.Run(1, Frame);
 		Input.keysDown.Add(KeyCode.Escape);
 		Host.Run(1, Frame);
 		Console.WriteLine($"StatesCS.ltl {StatesCS.ltl}, scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}, objects left {Host.objects.Count}");
 	
-		Job("V1 the enemy chases, attacks, runs after the Player; a goon rises first");
+		Job("the enemy chases, attacks, runs after the Player; a goon rises first");
 		var enemy = Scenes.Enemy();
 		var player = enemy.player.GetComponent<Collider>();
 		Host.Run(1, Frame);
@@ -124,7 +124,7 @@ static class Program
 		Host.Run(10, Frame);
 		ShowEnemy(enemy);
 
-		Job("V2 hits: sword, supersword, fire, heroincutblade, zeus and arrows");
+		Job("hits: sword, supersword, fire, heroincutblade, zeus and arrows");
 		enemy = Scenes.Enemy();
 		player = enemy.player.GetComponent<Collider>();
 		Host.Run(1, Frame);
@@ -146,7 +146,7 @@ static class Program
 		for (int i = 0; i < 4; i++) Enter(enemy, Scenes.Contact("sword", new Vector3(1, 0, 0)));
 		ShowEnemy(enemy);
 
-		Job("V3 an idle arrow deflector turns the arrow away");
+		Job("an idle arrow deflector turns the arrow away");
 		enemy = Scenes.Enemy();
 		enemy.arrowdeflector = true;
 		Host.Run(1, Frame);
@@ -155,7 +155,7 @@ static class Program
 		ShowEnemy(enemy);
 		Console.WriteLine($"arrow heading {arrow.transform.parent.rotation.eulerAngles.y:F0}, enemy facing {enemy.transform.rotation.eulerAngles.y:F0}, sparks {Host.objects.Count(o => o.name == "spark(Clone)" && o.activeSelf)}");
 
-		Job("V4 the special attack charges while fighting");
+		Job("the special attack charges while fighting");
 		enemy = Scenes.Enemy();
 		enemy.sup = true;
 		Host.Run(1, Frame);
@@ -168,7 +168,7 @@ static class Program
 		Host.Run(20, Frame);
 		ShowEnemy(enemy);
 
-		Job("V5 death");
+		Job("death");
 		enemy = Scenes.Enemy();
 		enemy.goon = enemy.roadblock = true;
 		Host.Run(1, Frame);
@@ -179,7 +179,7 @@ static class Program
 		Host.Run(60, Frame);
 		Console.WriteLine($"enemy left: {GameObject.Find("villain") != null}");
 	
-		Job("B1 a weak boss takes every hit kind");
+		Job("a weak boss takes every hit kind");
 		var boss = Scenes.Boss();
 		Host.Run(1, Frame);
 		foreach (var hit in new[] { "sword", "supersword", "fire", "heroincutblade", "zeuspower" })
@@ -192,13 +192,13 @@ static class Program
 		ShowBoss(boss);
 		Console.WriteLine($"arrows left {Host.objects.Count(o => o.name == "arrow shaft")}");
 
-		Job("B2 a shielded boss that is not weak");
+		Job("a shielded boss that is not weak");
 		boss = Scenes.Boss(weak: false);
 		Host.Run(1, Frame);
 		Enter(boss, Scenes.Contact("sword", new Vector3(0, 0, 1)));
 		ShowBoss(boss);
 
-		Job("B3 and B4 the mid-point, then the end");
+		Job("the mid-point, then the end");
 		boss = Scenes.Boss();
 		boss.show_mid_point = true;
 		Host.Run(1, Frame);
@@ -211,7 +211,7 @@ static class Program
 		Enter(boss, Scenes.Contact("fire", new Vector3(0, 0, 9)));
 		ShowBoss(boss);
 	
-		Job("E1 zeus power darkens the scene for its spell, then restores the light");
+		Job("zeus power darkens the scene for its spell, then restores the light");
 		RenderSettings.ambientLight = new Color(0.4f, 0.4f, 0.4f);
 		StatesCS.zeusattacking = true;
 		Scenes.Add<zeuspower>("zeus").spellDuration = 1;
@@ -229,7 +229,7 @@ static class Program
 		Host.Run(10, Frame);
 		Console.WriteLine($"ambient {RenderSettings.ambientLight}, effect left {GameObject.Find("villain zeus") != null}");
 
-		Job("E2 a bullet flies forward, then is gone");
+		Job("a bullet flies forward, then is gone");
 		var bullet = Scenes.Add<Bullet>("bullet");
 		bullet.transform.rotation = Quaternion.Euler(0, 90, 0);
 		Host.Run(10, Frame);
@@ -237,7 +237,7 @@ static class Program
 		Host.Run(11, Frame);
 		Console.WriteLine($"bullet left {GameObject.Find("bullet") != null}");
 
-		Job("E3 a zone shows its light while the Player is inside");
+		Job("a zone shows its light while the Player is inside");
 		var zone = Scenes.PlayerZone();
 		var light = zone.transform.GetChild(0).gameObject;
 		Enter(zone, Scenes.Contact("Player", Vector3.zero));
@@ -245,13 +245,13 @@ static class Program
 		Exit(zone, Scenes.Contact("Player", Vector3.zero));
 		Console.WriteLine($"light {light.activeSelf}");
 
-		Job("E4 the exit button loads the start menu");
+		Job("the exit button loads the start menu");
 		Scenes.Add<ExitButton>("exit");
 		EasyButton.Release("exit");
 		Host.Run(1, Frame);
 		Console.WriteLine($"scene {UnityEngine.SceneManagement.SceneManager.GetActiveScene().name}");
 
-		Job("E5 on a Windows player the keys drive the joystick");
+		Job("on a Windows player the keys drive the joystick");
 		Application.platform = RuntimePlatform.WindowsPlayer;
 		Input.axes["Horizontal"] = 1;
 		Input.axes["Vertical"] = -0.5f;
@@ -260,7 +260,7 @@ static class Program
 		Console.WriteLine($"joystick visible {control.Joystick.visible}, axis {control.Joystick.JoystickAxis}");
 		Application.platform = RuntimePlatform.Android;
 
-		Job("E6 a touch on a monster replaces it with a new one on the top edge");
+		Job("a touch on a monster replaces it with a new one on the top edge");
 		Scenes.Monsters();
 		Host.Run(1, Frame);
 		EasyTouch.Touch(GameObject.Find("rock"));
@@ -268,12 +268,12 @@ static class Program
 		Host.Run(1, Frame);
 		Console.WriteLine($"rock left {GameObject.Find("rock") != null}, enemies {string.Join(" ", Host.objects.Where(o => o.name == "enemy(Clone)").Select(o => o.transform.position))}");
 
-		Job("E7 the frame rate counter");
+		Job("the frame rate counter");
 		var counter = Scenes.Counter();
 		Host.Run(40, 1 / 60f);
 		Console.WriteLine($"fps {counter.o.text}");
 
-		Job("E8 the pointer opens and closes a door");
+		Job("the pointer opens and closes a door");
 		var door = Scenes.Door();
 		door.gameObject.SendMessage("OnMouseEnter");
 		Console.WriteLine($"open {door.GetComponent<Animation>().IsPlaying("open")}");

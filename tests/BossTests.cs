@@ -21,7 +21,7 @@ public class BossTests : SceneTest
 	string GoneLife => Bars.GetChild(2).GetChild(0).GetComponent<Text>().text;
 
 	[Fact]
-	public void B1_WeakBossTakesEveryHitKind()
+	public void WeakBossTakesEveryHitKind()
 	{
 		Build(set: boss => boss.hit_anim_speed = 0.5f);
 		Enter("sword");
@@ -44,7 +44,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void B1_MetersShowButtonsAndAMissingWeakClipStaysInHit()
+	public void MetersShowButtonsAndAMissingWeakClipStaysInHit()
 	{
 		Build(set: boss => boss.childanim = Scenes.Anim(Scenes.Make("plain body"), "idle", "hit"));
 		StatesCS.hitcount = StatesCS.arrowhitcount = 10;
@@ -56,7 +56,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void B2_ShieldedBossOnlySparks()
+	public void ShieldedBossOnlySparks()
 	{
 		Build(weak: false);
 		Enter("sword");
@@ -71,7 +71,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void B1_SwordBoxIsFixedSuperswordBoxIsTheBossWidth()
+	public void SwordBoxIsFixedSuperswordBoxIsTheBossWidth()
 	{
 		Build(set: boss => boss.villain_width = 2);
 		Enter("sword", 2.1f);
@@ -82,7 +82,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void B3_BelowTheMidPointTheMidTargetShows()
+	public void BelowTheMidPointTheMidTargetShows()
 	{
 		Build(set: boss => boss.show_mid_point = true);
 		Assert.Equal(0.5f, Bars.GetChild(0).GetChild(2).GetComponent<Image>().fillAmount);
@@ -98,7 +98,7 @@ public class BossTests : SceneTest
 	}
 
 	[Fact]
-	public void B4_AtEndLifeTheTargetShowsAndTheBossHides()
+	public void AtEndLifeTheTargetShowsAndTheBossHides()
 	{
 		Build();
 		Enter("heroincutblade", 9);

@@ -8,7 +8,7 @@ public class EffectTests : SceneTest
 	static readonly Color Day = new Color(0.4f, 0.4f, 0.4f);
 
 	[Fact]
-	public void E1_ZeusPowersDarkenForTheSpellThenRestoreAndGo()
+	public void ZeusPowersDarkenForTheSpellThenRestoreAndGo()
 	{
 		RenderSettings.ambientLight = Day;
 		StatesCS.zeusattacking = true;
@@ -34,7 +34,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E2_BulletFliesForwardThenIsDestroyed()
+	public void BulletFliesForwardThenIsDestroyed()
 	{
 		var bullet = Scenes.Add<Bullet>("bullet");
 		bullet.transform.rotation = Quaternion.Euler(0, 90, 0);
@@ -46,7 +46,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E3_FirstChildShowsOnlyWhileThePlayerIsInside()
+	public void FirstChildShowsOnlyWhileThePlayerIsInside()
 	{
 		var zone = Scenes.PlayerZone();
 		var light = zone.transform.GetChild(0).gameObject;
@@ -59,7 +59,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E4_ReleasedButtonLoadsStartMenuWhileTheExitIsEnabled()
+	public void ReleasedButtonLoadsStartMenuWhileTheExitIsEnabled()
 	{
 		var exit = Scenes.Add<ExitButton>("exit");
 		exit.gameObject.SetActive(false);
@@ -73,7 +73,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E5_OnAWindowsPlayerTheAxesDriveTheHiddenJoystick()
+	public void OnAWindowsPlayerTheAxesDriveTheHiddenJoystick()
 	{
 		Input.axes["Horizontal"] = 1;
 		Input.axes["Vertical"] = -0.5f;
@@ -89,7 +89,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E6_TouchOnAnObjectReplacesItWithAnEnemyOnTheTopEdge()
+	public void TouchOnAnObjectReplacesItWithAnEnemyOnTheTopEdge()
 	{
 		var spawner = Scenes.Monsters().gameObject;
 		spawner.SetActive(false);
@@ -110,7 +110,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E7_FramerateCounterShowsFramesPerSecondEveryHalfSecond()
+	public void FramerateCounterShowsFramesPerSecondEveryHalfSecond()
 	{
 		var counter = Scenes.Counter();
 		Host.Run(30, 1 / 60f);
@@ -120,7 +120,7 @@ public class EffectTests : SceneTest
 	}
 
 	[Fact]
-	public void E8_PointerEnteringPlaysOpenThenClose()
+	public void PointerEnteringPlaysOpenThenClose()
 	{
 		var door = Scenes.Door();
 		var anim = door.GetComponent<Animation>();

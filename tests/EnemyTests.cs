@@ -26,7 +26,7 @@ public class EnemyTests : SceneTest
 	bool Active(string child) => v.transform.Find(child).gameObject.activeSelf;
 
 	[Fact]
-	public void V1_PlayerContactsChaseAttackAndStop()
+	public void PlayerContactsChaseAttackAndStop()
 	{
 		Build(fighting: false);
 		var player = v.player.GetComponent<Collider>();
@@ -42,7 +42,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V1_GoonRisesBackwardsBeforeTheChase()
+	public void GoonRisesBackwardsBeforeTheChase()
 	{
 		Build(fighting: false, e => e.goon = true);
 		Enter(v.player.GetComponent<Collider>());
@@ -55,7 +55,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V2_SwordHitInsideTheBodyBoxDrainsLifeThenAttacksAgain()
+	public void SwordHitInsideTheBodyBoxDrainsLifeThenAttacksAgain()
 	{
 		Build();
 		Enter(Hit("sword", 1, 0));
@@ -68,7 +68,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V2_SwordBoxIsWiderThanSuperswordBox()
+	public void SwordBoxIsWiderThanSuperswordBox()
 	{
 		Build();
 		Enter(Hit("supersword", 1.9f, 0));
@@ -81,7 +81,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V2_DistantHitsAndContactCounting()
+	public void DistantHitsAndContactCounting()
 	{
 		Build();
 		Enter(Hit("fire"));
@@ -110,7 +110,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V2_MetersFillThenShowTheirButtons()
+	public void MetersFillThenShowTheirButtons()
 	{
 		Build();
 		Enter(Hit("supersword", 0, 0));
@@ -122,7 +122,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V2_WithZeusPowerOffAFullMeterStartsAgain()
+	public void WithZeusPowerOffAFullMeterStartsAgain()
 	{
 		Build();
 		StatesCS.zeuspower = false;
@@ -135,7 +135,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V3_IdleDeflectorTurnsTheArrowAwayAndTakesNoDamage()
+	public void IdleDeflectorTurnsTheArrowAwayAndTakesNoDamage()
 	{
 		Build(fighting: false);
 		v.arrowdeflector = true;
@@ -153,7 +153,7 @@ public class EnemyTests : SceneTest
 	}
 
 	[Fact]
-	public void V4_SpecialAttackChargesWhileFightingThenAttackResumes()
+	public void SpecialAttackChargesWhileFightingThenAttackResumes()
 	{
 		Build(set: e => e.sup = true);
 		Host.Run(20, Frame);
@@ -170,7 +170,7 @@ public class EnemyTests : SceneTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void V5_DeathAtZeroLife(bool withBlock)
+	public void DeathAtZeroLife(bool withBlock)
 	{
 		Build(fighting: false, e => { e.goon = e.roadblock = true; if (!withBlock) e.transform.GetChild(4).parent = null; });
 		Enter(Hit("heroincutblade"));

@@ -14,7 +14,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S1_OpenShowsSavedCoinsLevelsAndOffers()
+	public void OpenShowsSavedCoinsLevelsAndOffers()
 	{
 		Scenes.SavedGame();
 		var s = Open();
@@ -34,7 +34,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S2_StrikeUpgradesBillUntilFull()
+	public void StrikeUpgradesBillUntilFull()
 	{
 		PlayerPrefs.SetInt("coins", 7000);
 		var s = Open();
@@ -50,7 +50,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S3_WeaponUpgradesStoreDamage20To30To45()
+	public void WeaponUpgradesStoreDamage20To30To45()
 	{
 		PlayerPrefs.SetInt("coins", 5000);
 		var s = Open();
@@ -65,7 +65,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S4_HealthUpgradesAddFiveTimesTheNewLevel()
+	public void HealthUpgradesAddFiveTimesTheNewLevel()
 	{
 		PlayerPrefs.SetInt("coins", 9000);
 		PlayerPrefs.SetInt("armour", 3);
@@ -80,7 +80,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S5_SuitArmourColoursAndBelt()
+	public void SuitArmourColoursAndBelt()
 	{
 		var s = Open();
 		s.gogreen();
@@ -99,7 +99,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S6_UnlimitedOfferInShopBillsAndHidesOnce()
+	public void UnlimitedOfferInShopBillsAndHidesOnce()
 	{
 		PlayerPrefs.SetInt("coins", 90000);
 		var s = Open();
@@ -112,7 +112,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S6_UnlimitedOfferInGameBillsAndArms()
+	public void UnlimitedOfferInGameBillsAndArms()
 	{
 		PlayerPrefs.SetInt("coins", 45000);
 		var s = Open(ingame: true);
@@ -125,7 +125,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S7_TooFewCoinsOffersUnpaidInAppPurchase()
+	public void TooFewCoinsOffersUnpaidInAppPurchase()
 	{
 		PlayerPrefs.SetInt("coins", 499);
 		var s = Open();
@@ -137,7 +137,7 @@ public class ShopTests : SceneTest
 	}
 
 	[Fact]
-	public void S8_EscapeGoesHomeWithAnAdOnlyFromTheShop()
+	public void EscapeGoesHomeWithAnAdOnlyFromTheShop()
 	{
 		Open(ingame: true);
 		Input.keysDown.Add(KeyCode.Escape);
